@@ -1,0 +1,103 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Bus : MonoBehaviour {
+    public GameObject[] Cameras;
+    public int selectedCamera;
+    public GameManager gameManager;
+    public GameObject[] Passengers;
+    public int NoOfSeats = 10;
+    public GameObject Door1;
+    public GameObject Door2;
+    public int NoOfOccupySeats;
+    public int NoOfEmptySeats;
+    public GameObject BusStop;
+	// Use this for initialization
+	void Start () {
+        // Seat slots are allocated once from NoOfSeats; changing NoOfSeats later leaves the array
+        // size unchanged.
+        Passengers = new GameObject[NoOfSeats];
+        NoOfEmptySeats = NoOfSeats - NoOfOccupySeats;
+	}
+
+    public void ChangeCamera ()
+    {
+        // Wraps to the first camera after the last; with three cameras the index goes 0, 1, 2, 0.
+        if (selectedCamera>=Cameras.Length-1)
+        {
+            selectedCamera = 0;
+        }
+        else
+        {
+            selectedCamera++;
+        }
+        // Turning every camera off first leaves exactly one active.
+        setArrayFalse(Cameras);
+        Cameras[selectedCamera].SetActive(true);
+    }
+
+    public void DropPassengers ()
+    {
+        StartCoroutine(ReleasePssengers(NoOfOccupySeats));
+    }
+
+    IEnumerator ReleasePssengers (int NoOfPassengers)
+    {
+        // The count is fixed at call time, so passengers leave from slot 0 upward, one per second.
+        for (int i = 0; i < NoOfPassengers; i++)
+        {
+            Door1.transform.GetComponent<BoxCollider>().enabled = false;
+            Passengers[i].transform.position = Door1.transform.position;
+            Passengers[i].SetActive(true);
+            Passengers[i].transform.GetComponent<Passenger>().MoveTowards(BusStop.transform.GetComponent<BusStop>().DropOffTarget);
+            NoOfOccupySeats--;
+            NoOfEmptySeats = NoOfSeats - NoOfOccupySeats;
+            gameManager.UnCarryPassenger();
+            gameManager.AddCash(50);
+            gameManager.AddPassenger();
+            yield return new WaitForSeconds(1);
+        }
+    }
+
+    public void GetPassengers ()
+    {
+        // Dispatches only when every waiting passenger fits with at least one seat left over.
+        if (NoOfEmptySeats>0 && NoOfEmptySeats> BusStop.transform.GetComponent<BusStop>().NoOfPassengers)
+        {
+            BusStop.transform.GetComponent<BusStop>().DispatchPassengers();
+        }
+        else
+        {
+            gameManager.ShowPassengrFullDialogue();
+        }
+    }
+
+    public void PickPassenger (GameObject mPassenger)
+    {
+        // NoOfOccupySeats is both the count and the index of the next free slot.
+        Passengers[NoOfOccupySeats] = mPassenger;
+        Passengers[NoOfOccupySeats].SetActive(false);
+        NoOfOccupySeats++;
+        NoOfEmptySeats = NoOfSeats - NoOfOccupySeats;
+        gameManager.CarryPassenger();
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "BusStop")
+        {
+            // The last stop entered is the one later pick-ups and drop-offs use.
+            BusStop = other.transform.gameObject;
+        }
+    }
+
+    public void setArrayFalse(GameObject[] mArray)
+    {
+        for (int a = 0; a < mArray.Length; a++)
+        {
+            mArray[a].SetActive(false);
+        }
+    }
+
+}
