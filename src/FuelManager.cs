@@ -37,7 +37,7 @@ public class FuelManager : MonoBehaviour {
         // checked.
         if (mValue > FuelBar.transform.GetComponent<PointBar>().EmptyValue)
         {
-            TankFullDialogue.transform.GetComponent<Dialogue>().ShowDialogue();
+            TankFullDialogue.transform.GetComponent<SimpleDialogue>().ShowDialogue();
         }
         else if (gameEconomy.Earning >= Cash) {
             
@@ -50,7 +50,7 @@ public class FuelManager : MonoBehaviour {
         }
         else
         {
-            InsufficientCashDialogue.transform.GetComponent<Dialogue>().ShowDialogue();
+            InsufficientCashDialogue.transform.GetComponent<SimpleDialogue>().ShowDialogue();
         }
 
         FuelPoints = FuelBar.transform.GetComponent<PointBar>().Value;
@@ -63,7 +63,7 @@ public class FuelManager : MonoBehaviour {
         int mValue = Gold / 10;
         if (mValue > FuelBar.transform.GetComponent<PointBar>().EmptyValue)
         {
-            TankFullDialogue.transform.GetComponent<Dialogue>().ShowDialogue();
+            TankFullDialogue.transform.GetComponent<SimpleDialogue>().ShowDialogue();
         }
         else if(gameEconomy.Gold >= Gold)
         {
@@ -73,7 +73,7 @@ public class FuelManager : MonoBehaviour {
         }
         else
         {
-            InsufficientGoldDialogue.transform.GetComponent<Dialogue>().ShowDialogue();
+            InsufficientGoldDialogue.transform.GetComponent<SimpleDialogue>().ShowDialogue();
         }
 
         FuelPoints = FuelBar.transform.GetComponent<PointBar>().Value;

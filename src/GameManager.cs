@@ -162,22 +162,22 @@ public class GameManager : MonoBehaviour {
 
     public void ShowPassengerPickUpDialogue ()
     {
-        PickPassengerDialogue.transform.GetComponent<Dialogue>().ShowDialogue();
+        PickPassengerDialogue.transform.GetComponent<SimpleDialogue>().ShowDialogue();
     }
 
     public void HidePassengerPickUpDialogue()
     {
-        PickPassengerDialogue.transform.GetComponent<Dialogue>().HideDialogue();
+        PickPassengerDialogue.transform.GetComponent<SimpleDialogue>().HideDialogue();
     }
 
     public void ShowPassengerDropDialogue()
     {
-        DropPassengerDialogue.transform.GetComponent<Dialogue>().ShowDialogue();
+        DropPassengerDialogue.transform.GetComponent<SimpleDialogue>().ShowDialogue();
     }
 
     public void HidePassengerDropDialogue()
     {
-        DropPassengerDialogue.transform.GetComponent<Dialogue>().HideDialogue();
+        DropPassengerDialogue.transform.GetComponent<SimpleDialogue>().HideDialogue();
     }
 
     public void PickPassengers ()

@@ -22,7 +22,7 @@ public class GasStation : MonoBehaviour {
     {
         if (other.transform.tag == "Bus")
         {
-            FuelDialogue.transform.GetComponent<Dialogue>().ShowDialogue();
+            FuelDialogue.transform.GetComponent<SimpleDialogue>().ShowDialogue();
         }
     }
 
@@ -30,7 +30,7 @@ public class GasStation : MonoBehaviour {
     {
         if (other.gameObject.tag == "Bus")
         {            
-            FuelDialogue.transform.GetComponent<Dialogue>().HideDialogue();
+            FuelDialogue.transform.GetComponent<SimpleDialogue>().HideDialogue();
         }
     }
 }

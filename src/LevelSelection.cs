@@ -49,7 +49,7 @@ public class LevelSelection : MonoBehaviour
         else
         {
 
-            LevelLockDiaogue.transform.GetComponent<Dialogue>().ShowDialogue();
+            LevelLockDiaogue.transform.GetComponent<SimpleDialogue>().ShowDialogue();
         }
     }
 
@@ -70,7 +70,7 @@ public class LevelSelection : MonoBehaviour
         }
         else
         {
-            LevelLockDiaogue.transform.GetComponent<Dialogue>().ShowDialogue();
+            LevelLockDiaogue.transform.GetComponent<SimpleDialogue>().ShowDialogue();
         }
     }
     public void UnlockLevels(GameObject[] mArray, int MaxLevelNo)

@@ -40,7 +40,7 @@ public class MainMenu : MonoBehaviour {
   
     public void ShowExitDialogue()
     {
-        ExitDialogue.transform.GetComponent<Dialogue>().ShowDialogue();
+        ExitDialogue.transform.GetComponent<SimpleDialogue>().ShowDialogue();
     }
 
     public void Exit()

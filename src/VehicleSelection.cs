@@ -84,7 +84,7 @@ public class VehicleSelection : MonoBehaviour {
 				Lock.SetActive(false);
 				BuyButton.SetActive(false);
 			}else {
-				InsufficentCashDialogue.transform.GetComponent<Dialogue>().ShowDialogue();
+				InsufficentCashDialogue.transform.GetComponent<SimpleDialogue>().ShowDialogue();
 			}
 			
 		}
@@ -97,7 +97,7 @@ public class VehicleSelection : MonoBehaviour {
 	{
 
 		if(Vehicles[selectedVehicle].gameObject.transform.GetComponent<VehicleData>().VehicleLocked){
-			BuyVehicleDialogue.transform.GetComponent<Dialogue>().ShowDialogue();
+			BuyVehicleDialogue.transform.GetComponent<SimpleDialogue>().ShowDialogue();
 		}else {
 			
 			// Saved one-based: index 0 is stored as 1.
