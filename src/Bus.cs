@@ -62,9 +62,10 @@ public class Bus : MonoBehaviour {
 
     public void GetPassengers ()
     {
-        // Dispatches only when every waiting passenger fits with at least one seat left over.
-        if (NoOfEmptySeats>0 && NoOfEmptySeats> BusStop.transform.GetComponent<BusStop>().NoOfPassengers)
+        // Dispatches only when every waiting passenger fits; ReleasePssengers turned the door off.
+        if (NoOfEmptySeats>0 && NoOfEmptySeats>= BusStop.transform.GetComponent<BusStop>().NoOfPassengers)
         {
+            Door1.transform.GetComponent<BoxCollider>().enabled = true;
             BusStop.transform.GetComponent<BusStop>().DispatchPassengers();
         }
         else

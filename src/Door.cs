@@ -20,6 +20,7 @@ public class Door : MonoBehaviour {
     {
         if (other.transform.tag == "Passenger")
         {
+            GameManagerScript.vehicle.transform.GetComponent<Bus>().PickPassenger(other.gameObject);
         }
     }
 }

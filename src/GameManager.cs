@@ -192,10 +192,19 @@ public class GameManager : MonoBehaviour {
 
     public void PickOrDropPassenger ()
     {
-
+        // The stop is the one the bus entered last.
+        if (vehicle.transform.GetComponent<Bus>().BusStop.transform.GetComponent<BusStop>().stop == BusStop.StopType.Pickup)
+        {
+            PickPassengers();
+        }
+        else
+        {
+            DropPassengers();
+        }
     }
 
     public void ShowPassengrFullDialogue ()
     {
+        PassengersFullDialogue.transform.GetComponent<SimpleDialogue>().ShowDialogue();
     }
 }
