@@ -22,9 +22,8 @@ public class GameOver : MonoBehaviour
         {
             LevelCompleteSound.Play();
             LevelCleared.SetActive(true);
-            // A missing key reads as 0, so the first clear stores 1; every start with LevelClear
-            // adds one more.
-            PlayerPrefs.SetInt("UnlockedLevels", PlayerPrefs.GetInt("UnlockedLevels") + 1);
+            // Unlocks up to the level after the one just played; a replay unlocks nothing more.
+            PlayerPrefs.SetInt("UnlockedLevels", Mathf.Max(PlayerPrefs.GetInt("UnlockedLevels"), PlayerPrefs.GetInt("Level") + 1));
             Ads.instance.ShowUnityAd();
         }
 
