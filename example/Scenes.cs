@@ -156,7 +156,7 @@ public static class Scenes
         var switchCamera = carCamera.AddComponent<SwitchCamera>();
         switchCamera.gameManager = manager;
         switchCamera.CamScript = carCamera.AddComponent<RCC_Camera>();
-        var miniMap = Make("MiniMap", x: 0, z: 0).AddComponent<MiniMapScript>();
+        var miniMap = Make("MiniMap").AddComponent<MiniMapScript>();
         miniMap.gameManager = manager;
         miniMap.miniMap = miniMap.gameObject.AddComponent<bl_MiniMap>();
 

@@ -62,7 +62,8 @@ public class Bus : MonoBehaviour {
 
     public void GetPassengers ()
     {
-        // Dispatches only when every waiting passenger fits; ReleasePssengers turned the door off.
+        // Dispatches only when every waiting passenger fits. Door1 is turned back on, as
+        // ReleasePssengers turns it off.
         if (NoOfEmptySeats>0 && NoOfEmptySeats>= BusStop.transform.GetComponent<BusStop>().NoOfPassengers)
         {
             Door1.transform.GetComponent<BoxCollider>().enabled = true;

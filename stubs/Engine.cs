@@ -19,7 +19,7 @@ namespace UnityEngine
         static readonly List<(MonoBehaviour owner, IEnumerator routine, float at)> routines = new List<(MonoBehaviour, IEnumerator, float)>();
         static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
 
-        public static void Load(string name)
+        internal static void Load(string name)
         {
             foreach (var old in objects) old.destroyed = true;
             objects.Clear();
@@ -45,7 +45,7 @@ namespace UnityEngine
             foreach (var child in go.transform.children.ToList()) Wake(child.gameObject);
         }
 
-        public static void Send(MonoBehaviour script, string method, params object[] args) =>
+        internal static void Send(MonoBehaviour script, string method, params object[] args) =>
             script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 ?.Invoke(script, BindingFlags.DoNotWrapExceptions, null, args, null);
 

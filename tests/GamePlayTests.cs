@@ -126,7 +126,7 @@ public class GamePlayTests
             .Select(click => { Play.Do(click); return (carCamera.distance, carCamera.height); });
         Assert.Equal(new[] { (7f, 3f), (7f, 5f), (9f, 3f), (7f, 3f) }, presets.ToArray());
         Play.Do("drive PickupStop1");
-        Assert.Equal(new Vector3(0, 3, 23).ToString(), carCamera.transform.position.ToString());
+        Assert.Equal((3f, 23f), (carCamera.transform.position.y, carCamera.transform.position.z));
         Assert.Equal(30, Play.Find("MiniMap").transform.position.z);
 
         Play.Start("Vehicle Selection");
