@@ -13,6 +13,7 @@ public class Bus : MonoBehaviour {
     public int NoOfOccupySeats;
     public int NoOfEmptySeats;
     public GameObject BusStop;
+    bool isDropping;
 	// Use this for initialization
 	void Start () {
         // Seat slots are allocated once from NoOfSeats; changing NoOfSeats later leaves the array
@@ -39,7 +40,12 @@ public class Bus : MonoBehaviour {
 
     public void DropPassengers ()
     {
-        StartCoroutine(ReleasePssengers(NoOfOccupySeats));
+        // A drop under way releases every passenger, so a second request waits for it to end.
+        if (isDropping == false)
+        {
+            isDropping = true;
+            StartCoroutine(ReleasePssengers(NoOfOccupySeats));
+        }
     }
 
     IEnumerator ReleasePssengers (int NoOfPassengers)
@@ -58,6 +64,7 @@ public class Bus : MonoBehaviour {
             gameManager.AddPassenger();
             yield return new WaitForSeconds(1);
         }
+        isDropping = false;
     }
 
     public void GetPassengers ()

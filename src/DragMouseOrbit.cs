@@ -65,12 +65,13 @@ public class DragMouseOrbit : MonoBehaviour
 
 			RaycastHit hit;
 			// When geometry on Layermask lies between the target and the camera, the camera is
-			// pulled in by the hit distance.
+			// pulled in by the hit distance for this frame; distance itself is kept.
+			float currentDistance = distance;
 			if (Physics.Linecast(target.position, transform.position, out hit,Layermask))
 			{
-				distance -=hit.distance;
+				currentDistance -=hit.distance;
 			}
-			Vector3 negDistance = new Vector3(0.0f, 0.0f, -distance);
+			Vector3 negDistance = new Vector3(0.0f, 0.0f, -currentDistance);
 			Vector3 position = rotation * negDistance + target.position;
 
 			transform.rotation = rotation;

@@ -31,7 +31,9 @@ public class GameManager : MonoBehaviour {
     public RCC_CarControllerV3 currentCarController;
     // Use this for initialization
     void Awake () {
-        // The Level and Vehicle prefs are 1-based, so a stored 1 selects element 0.
+        // The Level and Vehicle prefs are 1-based, so a stored 1 selects element 0. Next level
+        // after the last one plays the last one again.
+        PlayerPrefs.SetInt("Level", Mathf.Min(PlayerPrefs.GetInt("Level"), Levels.Length));
         Levels[PlayerPrefs.GetInt("Level") - 1].SetActive(true);
         Vehicles[PlayerPrefs.GetInt("Vehicle") - 1].SetActive(true);
         level = Levels[PlayerPrefs.GetInt("Level") - 1];
@@ -61,19 +63,19 @@ public class GameManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         TimeCounter();
-        // Each check saves results and loads the Game Over scene; reaching either target counts as
-        // a clear, and running out of time as a loss.
+        // The first check that holds saves results once and loads the Game Over scene; reaching
+        // either target counts as a clear, and running out of time as a loss.
         if (totalTime <= 0)
         {
             SaveLevelData("GameOver");
             Application.LoadLevel("Game Over");
         }
-        if (totalEarning>= levelClearEarning)
+        else if (totalEarning>= levelClearEarning)
         {
             SaveLevelData("LevelClear");
             Application.LoadLevel("Game Over");
         }
-        if (totalPassengers >= levelClearPassenger)
+        else if (totalPassengers >= levelClearPassenger)
         {
             SaveLevelData("LevelClear");
             Application.LoadLevel("Game Over");

@@ -24,8 +24,8 @@ public class LevelSelection : MonoBehaviour
         // Levels[a] becomes child a of LevelsParent, so Levels must hold at least as many slots as
         // there are children.
         populateArray(Levels,LevelsParent);
-        // Hides child 0 on the first UnlockedLevels entries; with 3 saved, indices 0 to 2 drop
-        // their overlay.
+        // Hides child 0 on the first UnlockedLevels entries, at most on all of them; with 3 saved,
+        // indices 0 to 2 drop their overlay.
         UnlockLevels(Levels,UnlockedLevels);
         ButtonClicked(Levels[0]);
 
@@ -75,7 +75,7 @@ public class LevelSelection : MonoBehaviour
     }
     public void UnlockLevels(GameObject[] mArray, int MaxLevelNo)
     {
-        for (int a = 0; a < MaxLevelNo; a++)
+        for (int a = 0; a < MaxLevelNo && a < mArray.Length; a++)
         {
 
             mArray[a].transform.GetChild(0).transform.gameObject.SetActive(false);

@@ -17,8 +17,12 @@ public class Passenger : MonoBehaviour {
             transform.position = Vector3.MoveTowards(transform.position, target.position, speed * Time.deltaTime);
 
             Vector3 targetDir = target.position - transform.position;
-            Quaternion targetRot = Quaternion.LookRotation(targetDir);
-            transform.rotation = targetRot;
+            // At the target there is no direction left, so the passenger keeps facing its last one.
+            if (targetDir.magnitude > 0)
+            {
+                Quaternion targetRot = Quaternion.LookRotation(targetDir);
+                transform.rotation = targetRot;
+            }
         }
     }
 

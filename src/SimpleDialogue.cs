@@ -39,7 +39,8 @@ public class SimpleDialogue : MonoBehaviour {
 	}
 	public void  ShowDialogue ()
 	{
-		// Activated first so the grow tween is visible.
+		// Activated first so the grow tween is visible; a hide still pending is called off.
+		CancelInvoke ("setDefault");
 		gameObject.SetActive(true);
 		LeanTween.scale (gameObject, new Vector3 (1.0f, 1.0f, 1.0f), animationSpeed);
 	}

@@ -113,11 +113,16 @@ namespace UnityEngine
 
         public void StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
         public void Invoke(string methodName, float time) => StartCoroutine(InvokeLater(methodName, time));
+        public void CancelInvoke(string methodName) => cancels[methodName] = cancels.GetValueOrDefault(methodName) + 1;
+
+        // An invoke runs only if no CancelInvoke of its method came while it waited.
+        readonly Dictionary<string, int> cancels = new Dictionary<string, int>();
 
         IEnumerator InvokeLater(string methodName, float time)
         {
+            int cancelled = cancels.GetValueOrDefault(methodName);
             yield return new WaitForSeconds(time);
-            Engine.Send(this, methodName);
+            if (cancels.GetValueOrDefault(methodName) == cancelled) Engine.Send(this, methodName);
         }
     }
 
@@ -264,6 +269,7 @@ namespace UnityEngine
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static int Clamp(int value, int min, int max) => value < min ? min : value > max ? max : value;
         public static int Max(int a, int b) => a > b ? a : b;
+        public static int Min(int a, int b) => a < b ? a : b;
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp(t, 0, 1);
     }
 

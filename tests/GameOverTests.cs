@@ -35,4 +35,16 @@ public class GameOverTests
         Assert.True(Play.Shown("LevelCleared"));
         Assert.Equal(2, PlayerPrefs.GetInt("UnlockedLevels"));
     }
+
+    [Fact]
+    public void AfterTheLastLevelNextLevelPlaysItAgainAndEveryLevelIsUnlocked()
+    {
+        Play.Start("Game Over", () => { PlayerPrefs.SetString("LevelStatus", "LevelClear"); PlayerPrefs.SetInt("Level", 3); PlayerPrefs.SetInt("UnlockedLevels", 3); });
+        Play.Do("GameOver.NextLevel");
+        Assert.True(Play.Find("Level3").activeSelf);
+
+        Play.Start("Level Selection", () => PlayerPrefs.SetInt("UnlockedLevels", 4));
+        Assert.False(Play.Find("Level3").transform.GetChild(0).gameObject.activeSelf);
+        Assert.Equal(1.1f, Play.Find("Level1").transform.localScale.x);
+    }
 }

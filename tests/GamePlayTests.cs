@@ -53,6 +53,12 @@ public class GamePlayTests
         Play.Do("wait 0.02");
         Assert.Equal("LevelClear", PlayerPrefs.GetString("LevelStatus"));
         Assert.Equal(3, PlayerPrefs.GetInt("TotalLevelPassengers"));
+
+        Play.Start("Game Play");
+        Play.Get<GameManager>("GameManager").AddCash(400);
+        for (int i = 0; i < 3; i++) Play.Get<GameManager>("GameManager").AddPassenger();
+        Play.Do("wait 0.02");
+        Assert.Equal(400, PlayerPrefs.GetInt("Cash"));
     }
 
     [Fact]
@@ -134,14 +140,14 @@ public class GamePlayTests
         var wall = Scenes.Box(Scenes.Make("Wall", z: -2.5f), 1, 1);
         wall.layer = 8;
         Engine.Frame();
-        Assert.Equal(3, orbit.distance, 3);
+        Assert.Equal(-3, orbit.transform.position.z, 3);
         wall.layer = 0;
         Input.held.Add("mouse 0");
         Input.axes["Mouse X"] = 1;
         Input.axes["Mouse ScrollWheel"] = 0.2f;
         Engine.Frame();
-        Assert.Equal(2, orbit.distance, 3);
-        Assert.Equal(7.2f, orbit.transform.eulerAngles.y, 2);
+        Assert.Equal(4, orbit.distance, 3);
+        Assert.Equal(12, orbit.transform.eulerAngles.y, 2);
     }
 
     [Theory]

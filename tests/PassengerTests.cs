@@ -43,7 +43,7 @@ public class PassengerTests
         Play.Do("drive PickupStop2", "GameManager.PickPassengers", "wait 6", "drive DropOffStop2");
         Assert.True(Play.Shown("DropPassengerDialogue"));
 
-        Play.Do("GameManager.DropPassengers");
+        Play.Do("GameManager.DropPassengers", "GameManager.DropPassengers");
         Assert.Equal("3", Carried());
         Assert.Equal("50", Earning());
         Assert.Same(Play.Find("DropOffTarget2").transform, Play.Get<Passenger>("Passenger2.1").target);
@@ -51,6 +51,10 @@ public class PassengerTests
         Assert.Equal("0", Carried());
         Assert.Equal("400", Earning());
         Assert.All(Enumerable.Range(1, 4), i => Assert.False(Play.Find("Passenger2." + i).activeSelf));
+        var walker = Scenes.MakePassenger("Walker", Play.Find("Level2"), 0, 0).GetComponent<Passenger>();
+        walker.MoveTowards(Scenes.Make("Spot", x: 1));
+        Play.Do("wait 2");
+        Assert.Equal(90, walker.transform.eulerAngles.y, 2);
 
         var stray = Scenes.MakePassenger("Stray", Play.Find("Level2"), -10, 60);
         var stop = Play.Get<BusStop>("PickupStop2");
