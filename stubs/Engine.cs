@@ -71,12 +71,7 @@ namespace UnityEngine
             inFrame = true;
             Time.deltaTime = deltaTime;
             Time.time += deltaTime;
-            foreach (var script in Scripts())
-            {
-                if (!Live(script) || script.started) continue;
-                script.started = true;
-                Send(script, "Start");
-            }
+            StartScripts();
             Triggers();
             foreach (var script in Scripts()) if (Live(script) && script.started) Send(script, "Update");
             foreach (var entry in routines.ToList())
@@ -93,6 +88,18 @@ namespace UnityEngine
             var next = pending;
             pending = null;
             Load(next);
+            // Unity starts the new scene before it takes the player's next click.
+            StartScripts();
+        }
+
+        static void StartScripts()
+        {
+            foreach (var script in Scripts())
+            {
+                if (!Live(script) || script.started) continue;
+                script.started = true;
+                Send(script, "Start");
+            }
         }
 
         public static void Run(float seconds)
