@@ -40,7 +40,7 @@ public class Bus : MonoBehaviour {
 
     public void DropPassengers ()
     {
-        // A drop under way releases every passenger, so a second request waits for it to end.
+        // A drop under way releases every passenger, so a request while it runs is ignored.
         if (isDropping == false)
         {
             isDropping = true;
