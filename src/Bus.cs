@@ -44,11 +44,11 @@ public class Bus : MonoBehaviour {
         if (isDropping == false)
         {
             isDropping = true;
-            StartCoroutine(ReleasePssengers(NoOfOccupySeats));
+            StartCoroutine(ReleasePassengers(NoOfOccupySeats));
         }
     }
 
-    IEnumerator ReleasePssengers (int NoOfPassengers)
+    IEnumerator ReleasePassengers (int NoOfPassengers)
     {
         // The count is fixed at call time, so passengers leave from slot 0 upward, one per second.
         for (int i = 0; i < NoOfPassengers; i++)
@@ -70,7 +70,7 @@ public class Bus : MonoBehaviour {
     public void GetPassengers ()
     {
         // Dispatches only when every waiting passenger fits. Door1 is turned back on, as
-        // ReleasePssengers turns it off.
+        // ReleasePassengers turns it off.
         if (NoOfEmptySeats>0 && NoOfEmptySeats>= BusStop.transform.GetComponent<BusStop>().NoOfPassengers)
         {
             Door1.transform.GetComponent<BoxCollider>().enabled = true;
@@ -78,7 +78,7 @@ public class Bus : MonoBehaviour {
         }
         else
         {
-            gameManager.ShowPassengrFullDialogue();
+            gameManager.ShowPassengersFullDialogue();
         }
     }
 

@@ -34,7 +34,7 @@ public class BusStop : MonoBehaviour {
     {
         if (other.transform.tag == "Bus")
         {
-            // Kept so ReleasePassenges knows which door to walk to. DispatchPassengers relies on a
+            // Kept so ReleasePassengers knows which door to walk to. DispatchPassengers relies on a
             // bus having entered first.
             Bus = other.transform.gameObject;
 
@@ -67,14 +67,14 @@ public class BusStop : MonoBehaviour {
 
     public void DispatchPassengers()
     {
-       StartCoroutine(ReleasePassenges(Passengers));       
+       StartCoroutine(ReleasePassengers(Passengers));       
     }
 
     /// <summary>
     /// Sends one passenger per second and nulls each slot, so a second dispatch skips those already
     /// sent. Empty slots still cost the one-second wait.
     /// </summary>
-    IEnumerator ReleasePassenges(GameObject[] mPassengers)
+    IEnumerator ReleasePassengers(GameObject[] mPassengers)
     {
         for (int i = 0; i < Passengers.Length; i++)
         {

@@ -205,7 +205,7 @@ public class GameManager : MonoBehaviour {
         }
     }
 
-    public void ShowPassengrFullDialogue ()
+    public void ShowPassengersFullDialogue ()
     {
         PassengersFullDialogue.transform.GetComponent<SimpleDialogue>().ShowDialogue();
     }
