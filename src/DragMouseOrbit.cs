@@ -58,8 +58,7 @@ public class DragMouseOrbit : MonoBehaviour
 
 			rotationXAxis = ClampAngle(rotationXAxis, yMinLimit, yMaxLimit);
 
-			Quaternion toRotation = Quaternion.Euler(rotationXAxis, rotationYAxis, 0);
-			Quaternion rotation = toRotation;
+			Quaternion rotation = Quaternion.Euler(rotationXAxis, rotationYAxis, 0);
 
 			distance = Mathf.Clamp(distance - Input.GetAxis("Mouse ScrollWheel") * 5, distanceMin, distanceMax);
 

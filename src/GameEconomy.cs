@@ -33,7 +33,7 @@ public class GameEconomy : MonoBehaviour {
     public void UpdateUI()
     {
         // Concatenating with an empty string turns the int into its text.
-        EarningText.text = string.Empty + Earning; ;
+        EarningText.text = string.Empty + Earning;
         GoldText.text = string.Empty + Gold;
         PointsText.text = string.Empty + Points;
         StarText.text = string.Empty + Star;

@@ -75,7 +75,7 @@ public class LevelManager : MonoBehaviour {
     void ConsumeFuel()
     {
         // Drains one unit per second of engine time, so the starting 1400 lasts about 23 minutes.
-        totalFuel = totalFuel - Time.deltaTime * 1;
+        totalFuel = totalFuel - Time.deltaTime;
 
 
         // The bar changes only on frames where the truncated fuel is a multiple of 100, so it

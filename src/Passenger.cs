@@ -20,8 +20,7 @@ public class Passenger : MonoBehaviour {
             // At the target there is no direction left, so the passenger keeps facing its last one.
             if (targetDir.magnitude > 0)
             {
-                Quaternion targetRot = Quaternion.LookRotation(targetDir);
-                transform.rotation = targetRot;
+                transform.rotation = Quaternion.LookRotation(targetDir);
             }
         }
     }

@@ -79,7 +79,7 @@ public class VehicleSelection : MonoBehaviour {
 
 			// With 5000 cash and a 3000 price, 2000 is saved.
 			int NewCash = PlayerPrefs.GetInt("Cash") - Vehicles[selectedVehicle].gameObject.transform.GetComponent<VehicleData>().Price;
-				PlayerPrefs.SetInt("Cash",(NewCash));
+				PlayerPrefs.SetInt("Cash",NewCash);
 				TotalCashText.text = string.Empty + PlayerPrefs.GetInt("Cash");
 				Lock.SetActive(false);
 				BuyButton.SetActive(false);
